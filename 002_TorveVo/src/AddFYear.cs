@@ -1,0 +1,96 @@
+using Newtonsoft.Json;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+
+namespace TorveVo
+{
+    class AddFYear
+    {
+        private static bool AddNewFYear(string cmpID)
+        {
+            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlCommand cmd = new SqlCommand();
+            cmd.Connection = SqlConnection;
+            // Only years flagged Selected = 1 are uploaded; other fiscal years are skipped.
+            cmd.CommandText = "SELECT [Name] FROM [FYear] WHERE Selected = @selected";
+            // The name is given without the @ prefix; SqlClient still binds it to @selected.
+            cmd.Parameters.AddWithValue("selected", 1);
+
+            DataTable dt = new DataTable();
+            SqlDataAdapter sda = new SqlDataAdapter();
+            sda.SelectCommand = cmd;
+            try
+            {
+                SqlConnection.Open();
+                sda.Fill(dt);
+                SqlConnection.Close();
+            }
+
+            catch (SqlException err)
+            {
+                LogWriter.Write(err.Message + "خطای دیتابیس برای سال مالی");
+                return false;
+            }
+            // No selected year means nothing to send, reported as success.
+            if (dt.Rows.Count == 0)
+            {
+                return true;
+            };
+
+
+            FYearCLS[] Fyears = new FYearCLS[dt.Rows.Count];
+
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                Fyears[i] = new FYearCLS(cmpID, dt.Rows[i]["Name"].ToString());
+            }
+            // Sent as plain JSON, not compressed or wrapped in CompressedData, to a v1 endpoint.
+            string a = Newtonsoft.Json.JsonConvert.SerializeObject(Fyears);
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(APIs.AddFyear);
+            httpWebRequest.ContentType = "application/json";
+            httpWebRequest.Method = "POST";
+            httpWebRequest.ServicePoint.Expect100Continue = false;
+            CMYResultCLS cresult = new CMYResultCLS();
+            try
+            {
+                using (StreamWriter streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
+                {
+
+                    streamWriter.Write(a);
+                    streamWriter.Flush();
+                    streamWriter.Close();
+                }
+
+                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
+                {
+                    cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd().ToString());
+
+                }
+            }
+            catch (WebException ex)
+            {
+                LogWriter.Write(ex.Message + "هشدار در ارسال سال مالی");
+                return false;
+            }
+
+            if (int.Parse(cresult.code) == 200)
+                return true;
+
+            return false;
+        }
+
+        /// <summary>
+        /// Always returns true whatever the upload result.
+        /// </summary>
+        public static bool ADD(string cmID)
+        {
+            var updated = AddNewFYear(cmID);
+            return true;
+        }
+    }
+
+    
+}

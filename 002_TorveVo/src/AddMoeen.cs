@@ -1,0 +1,86 @@
+using Newtonsoft.Json;
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+
+namespace TorveVo
+{
+    class AddMoeen
+    {
+        /// <summary>
+        /// Always returns true even when the upload fails.
+        /// </summary>
+        public static bool ADD(string cmpID, string dbyear)
+        {
+            var updated = AddNewMoeen(cmpID, dbyear);
+            return true;
+        }
+        private static bool AddNewMoeen(string cmpID, string dbyear)
+        {
+            string dbname = "db_" + dbyear;
+            // Null on a read failure, which makes the Rows check throw.
+            DataTable dt = Table.ReadNewTableData(dbname, "tbl_Moeen");
+            CompressResponse cresult = new CompressResponse();
+            if (dt.Rows.Count != 0)
+            {
+                MoenCLS[] Moens = new MoenCLS[dt.Rows.Count];
+
+
+                for (int i = 0; i < dt.Rows.Count; i++)
+                {
+                    Moens[i] = new  MoenCLS(dt.Rows[i], cmpID, dbyear, null, DateTime.Now.ToShortDateString());
+                    // Columns 0 and 1 must hold the kol and moeen codes in that order; the balance
+                    // is computed per moeen account inside its kol.
+                    Moens[i].Remain = RemainCLS.MRemain(Convert.ToInt32(dt.Rows[i][0].ToString()), Convert.ToInt32(dt.Rows[i][1].ToString()), dbname).ToString();
+                }
+                string b = Newtonsoft.Json.JsonConvert.SerializeObject(Moens);
+                b = Compressor.Compress(b);
+
+                b = Newtonsoft.Json.JsonConvert.SerializeObject(new CompressedData(cmpID, dbyear, b));
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(APIs.V3AddMoeen);
+                httpWebRequest.ContentType = "application/json";
+                httpWebRequest.Method = "POST";
+                httpWebRequest.ServicePoint.Expect100Continue = false;
+                try
+                {
+                    using (StreamWriter streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
+                    {
+                        streamWriter.Write(b);
+                        streamWriter.Flush();
+                        streamWriter.Close();
+                    }
+
+                    HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                    using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
+                    {
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+
+                    }
+                }
+                catch (WebException ex)
+                {
+                    LogWriter.Write(ex.Message + "هشدار در ارسال اطلاعات حساب معین");
+                    return false;
+                }
+            }
+            else
+            {
+                return true;
+            }
+            if (int.Parse(cresult.code) == 200)
+                return true;
+
+            return false;
+        }
+
+
+
+
+
+
+
+
+    }
+}
