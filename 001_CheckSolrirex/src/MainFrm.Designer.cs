@@ -80,7 +80,7 @@ namespace Check_Solrirex
             this.button_service.Padding = new System.Windows.Forms.Padding(10, 0, 5, 0);
             this.button_service.Size = new System.Drawing.Size(277, 100);
             this.button_service.TabIndex = 4;
-            this.button_service.Text = "اجرای سرویس";
+            this.button_service.Text = "شروع سرویس";
             this.button_service.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.button_service.UseVisualStyleBackColor = true;
             this.button_service.Click += new System.EventHandler(this.button_service_Click);

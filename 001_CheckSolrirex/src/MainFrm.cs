@@ -108,9 +108,9 @@ namespace Check_Solrirex
             }
             button_emergenysend.Font = new Font("Benyamin", 11, FontStyle.Regular);
             timer_process_running.Enabled = true;
-            // The button stays disabled until the first timer tick, 5000 ms later, gives it one of
-            // the two state texts. Before that its text matches neither, and the click handler
-            // would do nothing.
+            // The button stays disabled until the first timer tick, 5000 ms later, sets its text
+            // from the service's actual state. Its designer text is the start text, which the
+            // first-run call above relies on.
             button_service.Enabled = false;
             load_data();
             // These indexes follow the column order of SELECT * on [User]. Column 0 holds the ID

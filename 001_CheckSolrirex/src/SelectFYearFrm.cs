@@ -101,7 +101,7 @@ namespace Check_Solrirex
         /// </summary>
         private void load_data()
         {
-            foreach (DataGridViewRow row in dataGridView_Fyear.Rows)
+            foreach (DataGridViewRow row in dataGridView_Fyear.Rows.Cast<DataGridViewRow>().ToList())
             {
                 try
                 {

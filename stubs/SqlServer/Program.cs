@@ -19,6 +19,7 @@ static class Program
     {
         dataDir = Path.GetFullPath(args.Length > 0 ? args[0] : "data");
         Directory.CreateDirectory(dataDir);
+        Open("master", SqliteOpenMode.ReadWriteCreate).Dispose();
         var listener = new TcpListener(IPAddress.Loopback, 1433);
         listener.Start();
         Console.WriteLine("SQL Server stand-in on 127.0.0.1:1433, data in " + dataDir);
@@ -51,6 +52,12 @@ static class Program
                         case 0x10:
                             int off = BitConverter.ToUInt16(data, 68), len = BitConverter.ToUInt16(data, 70);
                             if (len > 0) loginDb = currentDb = Encoding.Unicode.GetString(data, off, len * 2);
+                            if (!File.Exists(DbFile(currentDb)))
+                            {
+                                WriteError(w, 4060, "Cannot open database \"" + currentDb + "\" requested by the login. The login failed.");
+                                WriteDone(w, 0xFD, 2, 0, 0);
+                                break;
+                            }
                             w.Write(new byte[] { 0xE3, 8, 0, 7, 5 }); w.Write(Collation); w.Write((byte)0);
                             byte[] db = BVarchar(currentDb);
                             w.Write((byte)0xE3); w.Write((ushort)(1 + db.Length + 1)); w.Write((byte)1); w.Write(db); w.Write((byte)0);
@@ -199,9 +206,9 @@ static class Program
 
     static string DbFile(string db) => Path.Combine(dataDir, db + ".db");
 
-    static SqliteConnection Open(string db)
+    static SqliteConnection Open(string db, SqliteOpenMode mode = SqliteOpenMode.ReadWrite)
     {
-        var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = DbFile(db), Pooling = false, DefaultTimeout = 30 }.ToString());
+        var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = DbFile(db), Mode = mode, Pooling = false, DefaultTimeout = 30 }.ToString());
         c.Open();
         return c;
     }
@@ -219,7 +226,7 @@ static class Program
             {
                 db = Unbracket(m.Groups[1].Value);
                 sql = sql.Substring(m.Length);
-                if (!File.Exists(DbFile(db)) && db != "master") throw new Exception("Database '" + db + "' does not exist.");
+                if (!File.Exists(DbFile(db))) throw new Exception("Database '" + db + "' does not exist.");
             }
             if ((m = Regex.Match(sql, @"^\s*select\s+db_id\s*\(\s*N?'([^']*)'\s*\)\s*;?\s*$", RX)).Success)
             {
@@ -233,7 +240,7 @@ static class Program
             {
                 string name = Unbracket(m.Groups[1].Value);
                 if (File.Exists(DbFile(name))) throw new Exception("Database '" + name + "' already exists. Choose a different database name.");
-                using (var c = Open(name)) new SqliteCommand("PRAGMA user_version = 1", c).ExecuteNonQuery();
+                using (var c = Open(name, SqliteOpenMode.ReadWriteCreate)) new SqliteCommand("PRAGMA user_version = 1", c).ExecuteNonQuery();
                 WriteDone(w, doneToken, 0, 0, 0);
                 return db;
             }
