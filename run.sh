@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the product and its stand-ins, lays out the install folder, runs the tests or starts it.
 #   ./run.sh test     build, start the stand-ins, run the tests under Xvfb
-#   ./run.sh stubs    build and start the stand-ins (SQL Server on 127.0.0.1:1433), keeping data/
+#   ./run.sh stubs    build and start the stand-ins (SQL Server on 127.0.0.1:1433, web service on :18081), keeping data/
+#   ./run.sh upload   run the uploader once in install/Service against the stand-ins
 #   ./run.sh start    build, lay out install/ and start Check_Solrirex there (stand-ins started if not running)
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -12,28 +13,39 @@ build() {
   dotnet build Solrirex.sln -c Release -nologo -v q
 }
 
-# A bundle keeps the program's own process name under Mono; its libraries and config stay beside it.
-bundle() {  # bundle <bin folder> <assembly name> <output file>
-  (cd "$1" && mkbundle --simple --nodeps -o "$3" "$2.exe" --machine-config /etc/mono/4.5/machine.config \
-    --config /etc/mono/config > /dev/null && cp ./*.dll "$2.exe.config" "$(dirname "$3")/")
+# A bundle is a native program that keeps its own process name under Mono and starts from a
+# backslash path. Check_Solrirex keeps its libraries and config beside it (--nodeps), since its
+# resources need the config's binding redirect, which bundled libraries don't get.
+bundle() {  # bundle <bin folder> <assembly name> <output file> [--nodeps]
+  (cd "$1" && mkbundle --simple ${4:-} -o "$3" "$2.exe" --machine-config /etc/mono/4.5/machine.config \
+    --config /etc/mono/config > /dev/null)
+  if [ -n "${4:-}" ]; then cp "$1"/*.dll "$1/$2.exe.config" "$(dirname "$3")/"; fi
 }
 
 # The install folder as on Windows: Check_Solrirex with its table scripts, Service/ for the other two.
 install_layout() {
   rm -rf "$ROOT/install"; mkdir -p "$ROOT/install/Service"
   local app=001_CheckSolrirex/bin/Release/net48
-  bundle $app Check_Solrirex "$ROOT/install/Check_Solrirex"
+  bundle $app Check_Solrirex "$ROOT/install/Check_Solrirex" --nodeps
   cp $app/Create_*.txt "$ROOT/install/"
+  bundle 002_TorveVo/bin/Release/net48 TorveVo "$ROOT/install/Service/TorveVo.exe"
 }
 
+# Requests for the vendor's host, www.sync-service.example, go to the web stand-in through this proxy
+# setting (set only for the programs: the build must reach NuGet directly).
+PROXY=http://127.0.0.1:18081
+
 start_stubs() {
-  pkill -f 'SqlServer.dll' 2>/dev/null || true
+  pkill -f 'SqlServer.dll|WebService.dll' 2>/dev/null || true
   sleep 0.5
   [ "${1:-}" = fresh ] && rm -rf "$DATA"
-  mkdir -p "$DATA/sql"
+  mkdir -p "$DATA/sql" "$DATA/web"
   dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll "$DATA/sql" > "$DATA/sql.log" 2>&1 &
-  for _ in $(seq 50); do (echo > /dev/tcp/127.0.0.1/1433) 2>/dev/null && return; sleep 0.2; done
-  echo "SQL Server stand-in did not start" >&2; exit 1
+  dotnet stubs/WebService/bin/Release/net10.0/WebService.dll 18081 "$DATA/web" > "$DATA/web.log" 2>&1 &
+  for port in 1433 18081; do
+    for _ in $(seq 100); do (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null && continue 2; sleep 0.2; done
+    echo "stand-in on port $port did not start" >&2; exit 1
+  done
 }
 
 case "${1:-test}" in
@@ -41,9 +53,9 @@ case "${1:-test}" in
     build
     install_layout
     start_stubs fresh
-    trap 'pkill -f SqlServer.dll || true' EXIT
+    trap 'pkill -f "SqlServer.dll|WebService.dll" || true' EXIT
     if [ -d tests ]; then
-      export MONO_IOMAP=all
+      export MONO_IOMAP=all http_proxy=$PROXY
       xvfb-run -a dotnet test tests -c Release --no-build -nologo --blame-hang-timeout 5m
     fi
     ;;
@@ -57,7 +69,11 @@ case "${1:-test}" in
     install_layout
     (echo > /dev/tcp/127.0.0.1/1433) 2>/dev/null || start_stubs
     cd install
-    MONO_IOMAP=all ./Check_Solrirex &
+    MONO_IOMAP=all http_proxy=$PROXY ./Check_Solrirex &
     ;;
-  *) echo "usage: $0 [test|stubs|start]" >&2; exit 2 ;;
+  upload)
+    cd install
+    MONO_IOMAP=all http_proxy=$PROXY Service/TorveVo.exe
+    ;;
+  *) echo "usage: $0 [test|stubs|start|upload]" >&2; exit 2 ;;
 esac

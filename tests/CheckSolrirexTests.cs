@@ -46,12 +46,12 @@ namespace Tests
             Assert.True(TableExists("FYear"));
 
             Db.Exec(Db.Check, "DROP TABLE [Company]");
-            var modal = new Modal();
+            using (var modal = new Modal())
             {
                 Desk.RunMain(App);
-                Assert.True(modal.Messages.Contains("اطلاعات شرکت در پایگاه داده دچار مشکل شده است، نرم افزار به تنظیمات کارخانه برمیگردد"), string.Join("|", modal.Messages));
+                Assert.Contains("اطلاعات شرکت در پایگاه داده دچار مشکل شده است، نرم افزار به تنظیمات کارخانه برمیگردد", modal.Messages);
             }
-            Assert.True(DBNull.Value == Db.Scalar(Db.Master, "SELECT db_id('CheckDB')"), string.Join("|", modal.Messages));
+            Assert.Equal(DBNull.Value, Db.Scalar(Db.Master, "SELECT db_id('CheckDB')"));
         }
 
         static MainFrm ShowMain()

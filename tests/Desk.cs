@@ -55,15 +55,24 @@ namespace Tests
 
     public static class Desk
     {
-        public static readonly string Install = FindInstall();
+        public static readonly string Root = FindRoot();
+        public static readonly string Install = Path.Combine(Root, "install");
+        /// <summary>Where the web stand-in that run.sh starts keeps what it received.</summary>
+        public static readonly string Web = Path.Combine(Root, "data", "web");
 
-        static string FindInstall()
+        static string FindRoot()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "Solrirex.sln"))) dir = dir.Parent;
-            string install = Path.Combine(dir.FullName, "install");
-            Directory.SetCurrentDirectory(install);
-            return install;
+            return dir.FullName;
+        }
+
+        /// <summary>The records of the newest batch the web stand-in stored for this company, year and endpoint.</summary>
+        public static Newtonsoft.Json.Linq.JArray Received(string company, string year, string endpoint)
+        {
+            string dir = Path.Combine(Web, company, year);
+            var last = Directory.Exists(dir) ? Directory.GetFiles(dir, endpoint + ".*.json").OrderBy(f => int.Parse(Path.GetFileName(f).Split('.')[1])).LastOrDefault() : null;
+            return last == null ? null : Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(last));
         }
 
         public static T Find<T>(Control root, string name) where T : Control

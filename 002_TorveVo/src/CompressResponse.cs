@@ -1,9 +1,9 @@
 namespace TorveVo
 {
     /// <summary>
-    /// Reply to a phone record send; every field is kept as text, including record_inserted.
+    /// Reply to a compressed (v3) send; every field is kept as text, including record_inserted.
     /// </summary>
-    class PhoneResultCLS
+    class CompressResponse
     {
         public string msg;
         public string status;
