@@ -3,6 +3,7 @@
 #   ./run.sh test     build, start the stand-ins, run the tests under Xvfb
 #   ./run.sh stubs    build and start the stand-ins (SQL Server on 127.0.0.1:1433, web service on :18081), keeping data/
 #   ./run.sh upload   run the uploader once in install/Service against the stand-ins
+#   ./run.sh service  start the background service in install/ (it runs the uploader every Hoursforupdate minutes)
 #   ./run.sh start    build, lay out install/ and start Check_Solrirex there (stand-ins started if not running)
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -29,6 +30,10 @@ install_layout() {
   bundle $app Check_Solrirex "$ROOT/install/Check_Solrirex" --nodeps
   cp $app/Create_*.txt "$ROOT/install/"
   bundle 002_TorveVo/bin/Release/net48 TorveVo "$ROOT/install/Service/TorveVo.exe"
+  bundle 003_ServiceSolrirex/bin/Release/net48 ServiceSolrirex "$ROOT/install/Service/ServiceSolrirex.exe"
+  # Machine setup, not code: Windows always has the HKCU Run key that the service registers under;
+  # Mono's registry has it once its folder exists.
+  mkdir -p ~/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run
 }
 
 # Requests for the vendor's host, www.sync-service.example, go to the web stand-in through this proxy
@@ -53,7 +58,7 @@ case "${1:-test}" in
     build
     install_layout
     start_stubs fresh
-    trap 'pkill -f "SqlServer.dll|WebService.dll" || true' EXIT
+    trap 'pkill -f "SqlServer.dll|WebService.dll|ServiceSolrirex.exe" || true' EXIT
     if [ -d tests ]; then
       export MONO_IOMAP=all http_proxy=$PROXY
       xvfb-run -a dotnet test tests -c Release --no-build -nologo --blame-hang-timeout 5m
@@ -75,5 +80,9 @@ case "${1:-test}" in
     cd install
     MONO_IOMAP=all http_proxy=$PROXY Service/TorveVo.exe
     ;;
-  *) echo "usage: $0 [test|stubs|start|upload]" >&2; exit 2 ;;
+  service)
+    cd install
+    MONO_IOMAP=all http_proxy=$PROXY ./Service/ServiceSolrirex.exe &
+    ;;
+  *) echo "usage: $0 [test|stubs|start|upload|service]" >&2; exit 2 ;;
 esac

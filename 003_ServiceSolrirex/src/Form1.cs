@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace ServiceSolrirex
+{
+    /// <summary>
+    /// The service's window, never shown. It runs TorveVo.exe from the service's own folder once
+    /// at start, then again every Hoursforupdate minutes of the first Company row, read again
+    /// before each wait since the settings can change it.
+    /// </summary>
+    public class Form1 : Form
+    {
+        private Timer timer_update;
+
+        public Form1()
+        {
+            this.ShowInTaskbar = false;
+            this.Text = "ServiceSolrirex";
+            timer_update = new Timer();
+            timer_update.Tick += new EventHandler(timer_update_Tick);
+            RunUpdate();
+        }
+
+        /// <summary>
+        /// Keeps the window out of sight even when Application.Run shows it.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(false);
+        }
+
+        private void timer_update_Tick(object sender, EventArgs e)
+        {
+            RunUpdate();
+        }
+
+        private void RunUpdate()
+        {
+            timer_update.Stop();
+            string exefile = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "TorveVo.exe");
+            try
+            {
+                Process.Start(exefile);
+                LogWriter.Write("اجرای بروزرسانی اطلاعات");
+            }
+            catch (Exception ex)
+            {
+                LogWriter.Write(ex.Message + " خطا در اجرای بروزرسانی اطلاعات " + exefile);
+            }
+            timer_update.Interval = ReadMinutes() * 60000;
+            timer_update.Start();
+        }
+
+        /// <summary>
+        /// The wait in minutes from the first Company row; 120 when it is empty or can't be read,
+        /// as the settings form shows it.
+        /// </summary>
+        private int ReadMinutes()
+        {
+            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_PASSWORD");
+            SqlCommand cmd = new SqlCommand();
+            cmd.Connection = conn;
+            cmd.CommandText = "SELECT [Hoursforupdate] FROM [Company]";
+            DataTable dt = new DataTable();
+            SqlDataAdapter da = new SqlDataAdapter();
+            da.SelectCommand = cmd;
+            try
+            {
+                conn.Open();
+                da.Fill(dt);
+                conn.Close();
+            }
+            catch (SqlException ex)
+            {
+                LogWriter.Write(ex.Message + "خطای دیتابیس");
+                return 120;
+            }
+            if (dt.Rows.Count == 0 || dt.Rows[0]["Hoursforupdate"].ToString() == "")
+            {
+                return 120;
+            }
+            return int.Parse(dt.Rows[0]["Hoursforupdate"].ToString());
+        }
+    }
+}

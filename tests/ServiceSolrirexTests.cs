@@ -1,0 +1,74 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Check_Solrirex;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    public class ServiceSolrirexTests : IDisposable
+    {
+        static int Uploads() => Directory.Exists(Path.Combine(Desk.Web, "CMP-1", "all")) ? Directory.GetFiles(Path.Combine(Desk.Web, "CMP-1", "all"), "addCompanies.*").Length : 0;
+
+        static string Log() => File.ReadAllText(Path.Combine(Db.LogDir, "SELog.txt"));
+
+        public void Dispose()
+        {
+            foreach (var p in Process.GetProcessesByName("ServiceSolrirex")) p.Kill();
+        }
+
+        [Fact]
+        public void ServiceRegistersAndRunsTheUploader()
+        {
+            TorveVoTests.Accounts();
+            int before = Uploads();
+            Directory.SetCurrentDirectory(Desk.Install);
+            Process.Start(Desk.Install + "\\Service\\ServiceSolrirex.exe");
+            Desk.Pump(() => Uploads() > before, 60000);
+            Assert.Equal(before + 1, Uploads());
+            using (var run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
+                Assert.EndsWith("ServiceSolrirex.exe", (string)run.GetValue("ServiceSolrirex"));
+            Assert.Contains("اجرای بروزرسانی اطلاعات", Log());
+        }
+
+        [Fact]
+        public void ServiceWaitsHoursforupdateAndLogsAFailedStart()
+        {
+            Db.Fresh();
+            Db.Exec(Db.Check, "UPDATE [Company] SET Hoursforupdate = 180");
+            // In this process the service's own folder is mono's, which holds no TorveVo.exe.
+            using (var service = new ServiceSolrirex.Form1())
+                Assert.Equal(180 * 60000, Desk.Field<Timer>(service, "timer_update").Interval);
+            Assert.Contains("خطا در اجرای بروزرسانی اطلاعات", Log());
+        }
+
+        static string Tick(MainFrm main)
+        {
+            typeof(MainFrm).GetMethod("timer_process_running_Tick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+            return Desk.Find<Button>(main, "button_service").Text;
+        }
+
+        [Fact]
+        public void ServiceButtonStartsAndStopsTheService()
+        {
+            Db.Fresh(Db.Accounting());
+            Directory.SetCurrentDirectory(Desk.Install);
+            using (var main = new MainFrm())
+            {
+                main.Show();
+                Assert.Equal("شروع سرویس", Tick(main));
+                Desk.Click(main, "button_service");
+                Desk.Pump(() => Process.GetProcessesByName("ServiceSolrirex").Length > 0);
+                Assert.Equal(Desk.Install + "\\Service\\", Db.Scalar(Db.Check, "SELECT ServicePath FROM [Company]"));
+                Assert.Equal("توقف سرویس", Tick(main));
+
+                Desk.Click(main, "button_service");
+                Desk.Pump(() => Process.GetProcessesByName("ServiceSolrirex").Length == 0);
+                Assert.Equal("شروع سرویس", Tick(main));
+            }
+        }
+    }
+}
