@@ -301,10 +301,11 @@ static class Program
         sql = Regex.Replace(sql, @"INFORMATION_SCHEMA\.TABLES", "(SELECT name AS table_name FROM sqlite_master WHERE type IN ('table','view'))", RX);
         sql = Regex.Replace(sql, @"\btruncate\s+table\b", "DELETE FROM", RX);
         sql = Regex.Replace(sql, @"^\s*select\s+(.*?)\s+into\s+(\S+)\s+from\s", "CREATE TABLE $2 AS SELECT $1 FROM ", RX);
-        sql = Regex.Replace(sql, @"\bint\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+not\s+null)?\s+primary\s+key", "INTEGER PRIMARY KEY AUTOINCREMENT", RX);
+        sql = Regex.Replace(sql, @"(\bint\b|\[int\])\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+not\s+null)?(\s+primary\s+key)?", "INTEGER PRIMARY KEY AUTOINCREMENT", RX);
+        sql = Regex.Replace(sql, @",\s*constraint\s+\S+\s+primary\s+key\s+(\w+\s*)?\([^)]*\)(\s*with\s*\([^)]*\))?(\s*on\s+\[primary\])?", "", RX);
         sql = Regex.Replace(sql, @"\(\s*max\s*\)", "", RX);
         sql = Regex.Replace(sql, @"(?<![\w'])N'", "'");
-        sql = Regex.Replace(sql, @"\)\s*ON\s+\[PRIMARY\]", ")", RX);
+        sql = Regex.Replace(sql, @"\)(\s*(TEXTIMAGE_)?ON\s+\[PRIMARY\])+", ")", RX);
         return sql;
     }
 
