@@ -59,13 +59,11 @@ case "${1:-test}" in
     install_layout
     start_stubs fresh
     trap 'pkill -f "SqlServer.dll|WebService.dll|ServiceSolrirex.exe" || true' EXIT
-    if [ -d tests ]; then
-      export MONO_IOMAP=all http_proxy=$PROXY
-      status=0
-      xvfb-run -a dotnet test tests -c Release --no-build -nologo --blame-hang-timeout 5m | tee "$DATA/test.log" || status=$?
-      sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/tests: \2 passed, \1 failed/p' "$DATA/test.log"
-      exit $status
-    fi
+    export MONO_IOMAP=all http_proxy=$PROXY
+    status=0
+    xvfb-run -a dotnet test tests -c Release --no-build -nologo --blame-hang-timeout 5m | tee "$DATA/test.log" || status=$?
+    sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/tests: \2 passed, \1 failed/p' "$DATA/test.log"
+    exit $status
     ;;
   stubs)
     build

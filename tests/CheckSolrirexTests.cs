@@ -158,7 +158,7 @@ namespace Tests
             Assert.Equal(180, (int)Db.Scalar(Db.Check, "SELECT Hoursforupdate FROM [Company]"));
         }
 
-        static Modal ChooseFolder(string path)
+        static Modal ChooseFolder()
         {
             return new Modal(f => f.GetType().Name == "DialogForm" ? () => { f.DialogResult = DialogResult.OK; } : (Action)null);
         }
@@ -174,7 +174,7 @@ namespace Tests
                 settings.Show();
                 var dialog = Desk.Field<FolderBrowserDialog>(settings, "folderBrowserDialog_year");
                 dialog.SelectedPath = bad;
-                using (var modal = ChooseFolder(bad))
+                using (var modal = ChooseFolder())
                 {
                     Desk.Click(settings, "button_selectdirectory");
                     Assert.Contains("مسیر انتخاب شده صحیح نیست", modal.Messages);
@@ -182,7 +182,7 @@ namespace Tests
                 Assert.Equal("", Db.Scalar(Db.Check, "SELECT Directory FROM [Company]"));
 
                 dialog.SelectedPath = good;
-                using (ChooseFolder(good))
+                using (ChooseFolder())
                     Desk.Click(settings, "button_selectdirectory");
             }
             Assert.Equal(good, Db.Scalar(Db.Check, "SELECT Directory FROM [Company]"));
