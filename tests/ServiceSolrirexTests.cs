@@ -15,23 +15,34 @@ namespace Tests
 
         static string Log() => File.ReadAllText(Path.Combine(Db.LogDir, "SELog.txt"));
 
+        static int Runs() => File.Exists(Path.Combine(Db.LogDir, "SELog.txt")) ? Log().Split('\n').Count(l => l.StartsWith("اجرای بروزرسانی اطلاعات")) : 0;
+
+        /// <summary>Opened anew each time: Mono reads a key's values from disk only when no open key holds it.</summary>
+        static string RunValue()
+        {
+            using (var run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
+                return (string)run?.GetValue("ServiceSolrirex");
+        }
+
         public void Dispose()
         {
             foreach (var p in Process.GetProcessesByName("ServiceSolrirex")) p.Kill();
         }
 
         [Fact]
-        public void ServiceRegistersAndRunsTheUploader()
+        public void ServiceRegistersAndRunsTheUploaderEveryHoursforupdateMinutes()
         {
             TorveVoTests.Accounts();
-            int before = Uploads();
+            Db.Exec(Db.Check, "UPDATE [Company] SET Hoursforupdate = 1");
+            int before = Uploads(), runs = Runs();
             Directory.SetCurrentDirectory(Desk.Install);
             Process.Start(Desk.Install + "\\Service\\ServiceSolrirex.exe");
-            Desk.Pump(() => Uploads() > before, 60000);
+            Desk.Pump(() => Uploads() > before && RunValue() != null, 60000);
             Assert.Equal(before + 1, Uploads());
-            using (var run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
-                Assert.EndsWith("ServiceSolrirex.exe", (string)run.GetValue("ServiceSolrirex"));
-            Assert.Contains("اجرای بروزرسانی اطلاعات", Log());
+            Assert.EndsWith("ServiceSolrirex.exe", RunValue());
+            Desk.Pump(() => Uploads() > before + 1, 120000);
+            Assert.Equal(before + 2, Uploads());
+            Assert.Equal(runs + 2, Runs());
         }
 
         [Fact]

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace ServiceSolrirex
 {
     /// <summary>
-    /// The service's window, never shown. It runs TorveVo.exe from the service's own folder once
+    /// The service's window, out of sight. It runs TorveVo.exe from the service's own folder once
     /// at start, then again every Hoursforupdate minutes of the first Company row, read again
     /// before each wait since the settings can change it.
     /// </summary>
@@ -19,18 +19,12 @@ namespace ServiceSolrirex
         public Form1()
         {
             this.ShowInTaskbar = false;
+            // Shown but fully transparent: Mono ticks no timer of a main form that never shows.
+            this.Opacity = 0;
             this.Text = "ServiceSolrirex";
             timer_update = new Timer();
             timer_update.Tick += new EventHandler(timer_update_Tick);
             RunUpdate();
-        }
-
-        /// <summary>
-        /// Keeps the window out of sight even when Application.Run shows it.
-        /// </summary>
-        protected override void SetVisibleCore(bool value)
-        {
-            base.SetVisibleCore(false);
         }
 
         private void timer_update_Tick(object sender, EventArgs e)
