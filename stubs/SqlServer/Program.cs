@@ -56,7 +56,9 @@ static class Program
                             {
                                 WriteError(w, 4060, "Cannot open database \"" + currentDb + "\" requested by the login. The login failed.");
                                 WriteDone(w, 0xFD, 2, 0, 0);
-                                break;
+                                // SQL Server ends the connection after a failed login.
+                                Send(stream, ((MemoryStream)w.BaseStream).ToArray());
+                                return;
                             }
                             w.Write(new byte[] { 0xE3, 8, 0, 7, 5 }); w.Write(Collation); w.Write((byte)0);
                             byte[] db = BVarchar(currentDb);
