@@ -28,6 +28,9 @@ install_layout() {
   rm -rf "$ROOT/install"; mkdir -p "$ROOT/install/Service"
   local app=001_CheckSolrirex/bin/Release/net48
   bundle $app Check_Solrirex "$ROOT/install/Check_Solrirex" --nodeps
+  # Machine setup for Mono, not code: its finalizer of a closed dialog can throw in GDI+ and would
+  # end the app; with this policy an exception on the finalizer thread does not.
+  sed -i 's|<runtime>|<runtime>\n    <legacyUnhandledExceptionPolicy enabled="1" />|' "$ROOT/install/Check_Solrirex.exe.config"
   cp $app/Create_*.txt "$ROOT/install/"
   bundle 002_TorveVo/bin/Release/net48 TorveVo "$ROOT/install/Service/TorveVo.exe"
   bundle 003_ServiceSolrirex/bin/Release/net48 ServiceSolrirex "$ROOT/install/Service/ServiceSolrirex.exe"
@@ -40,13 +43,20 @@ install_layout() {
 # setting (set only for the programs: the build must reach NuGet directly).
 PROXY=http://127.0.0.1:18081
 
+# Ends the stand-ins that start_stubs started, by the pids it kept.
+stop_stubs() {
+  if [ -f "$DATA/stubs.pid" ]; then kill $(cat "$DATA/stubs.pid") 2>/dev/null || true; rm -f "$DATA/stubs.pid"; fi
+}
+
 start_stubs() {
-  pkill -f 'SqlServer.dll|WebService.dll' 2>/dev/null || true
+  stop_stubs
   sleep 0.5
   [ "${1:-}" = fresh ] && rm -rf "$DATA"
   mkdir -p "$DATA/sql" "$DATA/web"
   dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll "$DATA/sql" > "$DATA/sql.log" 2>&1 &
+  echo $! > "$DATA/stubs.pid"
   dotnet stubs/WebService/bin/Release/net10.0/WebService.dll 18081 "$DATA/web" > "$DATA/web.log" 2>&1 &
+  echo $! >> "$DATA/stubs.pid"
   for port in 1433 18081; do
     for _ in $(seq 100); do (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null && continue 2; sleep 0.2; done
     echo "stand-in on port $port did not start" >&2; exit 1
@@ -58,7 +68,7 @@ case "${1:-test}" in
     build
     install_layout
     start_stubs fresh
-    trap 'pkill -f "SqlServer.dll|WebService.dll|ServiceSolrirex.exe" || true' EXIT
+    trap stop_stubs EXIT
     export MONO_IOMAP=all http_proxy=$PROXY
     status=0
     xvfb-run -a dotnet test tests -c Release --no-build -nologo --blame-hang-timeout 5m | tee "$DATA/test.log" || status=$?
