@@ -21,7 +21,7 @@ namespace Tests
         {
             Db.Drop("CheckDB");
             bool activation = false;
-            using (var modal = new Modal(f => f is ActiveBySWFrm ? () => { activation = true; f.Close(); } : (Action)null))
+            using (var modal = new Modal(f => f is SelectFrm ? () => { activation = true; f.Close(); } : (Action)null))
             {
                 Desk.RunMain(App);
                 Assert.Contains("پایگاه داده با موفقیت ساخته شد", modal.Messages);

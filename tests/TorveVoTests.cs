@@ -116,8 +116,9 @@ namespace Tests
                 form.ShowDialog();
                 Assert.Contains("پرداختی برای این کد نرم افزار ثبت نشده است", modal.Messages);
             }
-            using (var modal = new Modal(f => f is ActiveByWebFrm ? Activate(f, ("textBox_company", "شرکت"), ("textBox_key", "KEY"), ("textBox_mobile", "0912")) : null))
-            using (var form = new ActiveByWebFrm())
+            using (var modal = new Modal(f => f is SelectFrm ? () => Desk.Click(f, "button_Active_by_web")
+                : f is ActiveByWebFrm ? Activate(f, ("textBox_company", "شرکت"), ("textBox_key", "KEY"), ("textBox_mobile", "0912")) : null))
+            using (var form = new SelectFrm())
             {
                 form.ShowDialog();
                 Assert.Contains("پرداختی برای این کد نرم افزار ثبت نشده است", modal.Messages);

@@ -233,7 +233,7 @@ namespace Check_Solrirex
             // so Main ends when that dialog closes.
             if (dt.Rows.Count == 0)
             {
-                ActiveBySWFrm ActivePage = new ActiveBySWFrm();
+                SelectFrm ActivePage = new SelectFrm();
                 ActivePage.ShowDialog();
             }
             else
