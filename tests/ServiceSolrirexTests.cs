@@ -13,9 +13,11 @@ namespace Tests
     {
         static int Uploads() => Directory.Exists(Path.Combine(Desk.Web, "CMP-1", "all")) ? Directory.GetFiles(Path.Combine(Desk.Web, "CMP-1", "all"), "addCompanies.*").Length : 0;
 
-        static string Log() => File.ReadAllText(Path.Combine(Db.LogDir, "SELog.txt"));
+        static readonly string LogFile = Path.Combine(Db.LogDir, "SELog.txt");
 
-        static int Runs() => File.Exists(Path.Combine(Db.LogDir, "SELog.txt")) ? Log().Split('\n').Count(l => l.StartsWith("اجرای بروزرسانی اطلاعات")) : 0;
+        static string Log() => File.ReadAllText(LogFile);
+
+        static int Runs() => File.Exists(LogFile) ? Log().Split('\n').Count(l => l.StartsWith("اجرای بروزرسانی اطلاعات")) : 0;
 
         /// <summary>Opened anew each time: Mono reads a key's values from disk only when no open key holds it.</summary>
         static string RunValue()
