@@ -34,6 +34,9 @@ install_layout() {
   cp $app/Create_*.txt "$ROOT/install/"
   bundle 002_TorveVo/bin/Release/net48 TorveVo "$ROOT/install/Service/TorveVo.exe"
   bundle 003_ServiceSolrirex/bin/Release/net48 ServiceSolrirex "$ROOT/install/Service/ServiceSolrirex.exe"
+  # Mono's bundles look for their <name>.exe.config (the SQL Server logins) in the working folder, which is
+  # install/ wherever the app, the service or run.sh starts them; on Windows they stand beside the programs.
+  cp 002_TorveVo/bin/Release/net48/TorveVo.exe.config 003_ServiceSolrirex/bin/Release/net48/ServiceSolrirex.exe.config "$ROOT/install/"
   # Machine setup, not code: Windows always has the HKCU Run key that the service registers under;
   # Mono's registry has it once its folder exists.
   mkdir -p ~/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run

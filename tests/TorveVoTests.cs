@@ -78,6 +78,22 @@ namespace Tests
         }
     
         [Fact]
+        public void UploadRunLogsAYearWithoutItsTablesAndGoesOn()
+        {
+            Accounts();
+            Db.Drop("db_1398");
+            Db.Exec(Db.Master, "CREATE DATABASE [db_1398]");
+            Db.Exec(Db.Check, "DELETE FROM [FYear]");
+            Db.Exec(Db.Check, "INSERT INTO [FYear](Name, Selected) values ('1398', 1)");
+            Db.Exec(Db.Check, "INSERT INTO [FYear](Name, Selected) values ('1400', 1)");
+            string year = Path.Combine(Desk.Web, "CMP-1", "1400");
+            int before = Directory.Exists(year) ? Directory.GetFiles(year, "check.*").Length : 0;
+            Desk.RunMain(Assembly.Load("TorveVo"));
+            Assert.Equal(before + 1, Directory.GetFiles(year, "check.*").Length);
+            Assert.Contains("db_1398tbl_Kol", File.ReadAllText(Path.Combine(Db.LogDir, "SELog.txt")));
+        }
+
+        [Fact]
         public void UpdateButtonStartsTheInstalledUploader()
         {
             Accounts();

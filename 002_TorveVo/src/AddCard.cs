@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Data;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
@@ -24,8 +25,9 @@ namespace TorveVo
             
             string dbname = "db_" + dbyear;
             DataTable dt = new DataTable();
-            // If either query fails ReadNewTableData returns null, and dt.Rows then throws here.
+            // If either query fails ReadNewTableData returns null, reported as a failure.
             dt = ReadNewTableData(dbname, "tbl_Document");
+            if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             // An empty table counts as success and nothing is posted.
             if (dt.Rows.Count != 0)
@@ -83,7 +85,7 @@ namespace TorveVo
 
         private static DataTable ReadNewTableData(string dbname, string tbl)
         {
-            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = " + dbname + "; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = " + dbname);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = SqlConnection;
 

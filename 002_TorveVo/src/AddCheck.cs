@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Data;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
@@ -30,6 +31,7 @@ namespace TorveVo
             string dbname = "db_" + dbyear;
             DataTable dt = new DataTable();
             dt = ReadNewTableData(dbname, "tbl_Check");
+            if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             if (dt.Rows.Count != 0)
             {
@@ -178,7 +180,7 @@ namespace TorveVo
 
         private DataTable ReadNewTableData(string dbname, string tbl)
         {
-            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = " + dbname + "; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = " + dbname);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = SqlConnection;
             // Ignores the tbl argument and always reads tbl_Check; tbl only appears in the error

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.Data;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
@@ -23,7 +24,7 @@ namespace TorveVo
         /// </summary>
         public static string GetCID()
         {
-            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = SqlConnection;
             cmd.CommandText = "SELECT * FROM [Company]";
@@ -56,7 +57,7 @@ namespace TorveVo
 
         private static bool AddNewCompany(string cmpID)
         {
-            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = SqlConnection;
             // Parameterised, so cmpID cannot change the query text.

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.Data;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
@@ -10,7 +11,7 @@ namespace TorveVo
     {
         private static bool AddNewFYear(string cmpID)
         {
-            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = SqlConnection;
             // Only years flagged Selected = 1 are uploaded; other fiscal years are skipped.

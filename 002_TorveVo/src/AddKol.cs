@@ -14,8 +14,9 @@ namespace TorveVo
         {
             string dbname = "db_" + dbyear;
             DataTable dt = new DataTable();
-            // A failed read returns null, and dt.Rows would then throw.
+            // A failed read returns null, which is logged there and reported as a failure.
             dt = Table.ReadNewTableData(dbname,"tbl_Kol");
+            if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             if (dt.Rows.Count != 0)
             { 

@@ -20,8 +20,9 @@ namespace TorveVo
         private static bool AddNewMoeen(string cmpID, string dbyear)
         {
             string dbname = "db_" + dbyear;
-            // Null on a read failure, which makes the Rows check throw.
+            // Null on a read failure, which is logged there and reported as a failure.
             DataTable dt = Table.ReadNewTableData(dbname, "tbl_Moeen");
+            if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             if (dt.Rows.Count != 0)
             {

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
@@ -10,7 +11,7 @@ namespace TorveVo
     {
         private static bool AddNewUser(string cmpID)
         {
-            SqlConnection SqlConnection = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SyncUser;Password=<password>");
+            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = SqlConnection;
             // All users are sent, with no filtering by company; each is tagged with cmpID.

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -15,7 +16,7 @@ namespace TorveVo
             Int64 remain = 0;
 
             // Connection opened per call, against the database named by the caller.
-            SqlConnection myConnection = new SqlConnection("Data Source=.;Initial Catalog = " + DBName +" ; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            SqlConnection myConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString + ";Initial Catalog = " + DBName);
             System.Data.SqlClient.SqlCommand sqlComm2 = new System.Data.SqlClient.SqlCommand();
 
             sqlComm2.Connection = myConnection;
@@ -64,7 +65,7 @@ namespace TorveVo
         {
             Int64 remain = 0;
 
-            SqlConnection myConnection = new SqlConnection("Data Source=.;Initial Catalog = " + DBName + " ; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            SqlConnection myConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString + ";Initial Catalog = " + DBName);
             System.Data.SqlClient.SqlCommand sqlComm2 = new System.Data.SqlClient.SqlCommand();
 
             sqlComm2.Connection = myConnection;
@@ -108,7 +109,7 @@ namespace TorveVo
         {
             Int64 remain = 0;
 
-            SqlConnection sqlConn = new SqlConnection("Data Source=.;Initial Catalog = " + DBName + " ; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            SqlConnection sqlConn = new SqlConnection(ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString + ";Initial Catalog = " + DBName);
             System.Data.SqlClient.SqlCommand sqlComm = new System.Data.SqlClient.SqlCommand();
 
             sqlComm.Connection = sqlConn;

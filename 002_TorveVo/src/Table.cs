@@ -33,8 +33,7 @@ namespace TorveVo
             }
             catch
             {
-                // The connection is not closed on this path, so it may be left open after an
-                // error.
+                conn.Close();
                 return false;
             }
         }
@@ -79,6 +78,7 @@ namespace TorveVo
             }
             catch (System.Data.SqlClient.SqlException e)
             {
+                myConnection.Close();
                 LogWriter.Write(e.Message + "خطا در حذف اطلاعات جدول " + tblname);
                 return false;
             }
@@ -106,6 +106,7 @@ namespace TorveVo
             }
             catch (System.Data.SqlClient.SqlException e)
             {
+                myConnection1.Close();
                 LogWriter.Write(e.Message + "خطا در کپی اطلاعات جدول " + dbyear + maintbl);
                 return false;
             }
@@ -118,7 +119,7 @@ namespace TorveVo
         /// </summary>
         public static DataTable ReadOldTableData( string tblname)
         {
-            var myConnection2 = new System.Data.SqlClient.SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            var myConnection2 = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString + ";Initial Catalog = CheckDB");
 
             System.Data.SqlClient.SqlCommand sqlComm2 = new System.Data.SqlClient.SqlCommand();
 
@@ -136,6 +137,7 @@ namespace TorveVo
             }
             catch (System.Data.SqlClient.SqlException e)
             {
+                myConnection2.Close();
                 LogWriter.Write(e.Message + "دیتابیس " + tblname);
                 return null;
             }
@@ -145,7 +147,7 @@ namespace TorveVo
 
         public static DataTable ReadNewTableData(string dbname, string tbl)
         {
-            var myConnection2 = new System.Data.SqlClient.SqlConnection("Data Source=.;Initial Catalog = " + dbname + "; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            var myConnection2 = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString + ";Initial Catalog = " + dbname);
 
             System.Data.SqlClient.SqlCommand sqlComm2 = new System.Data.SqlClient.SqlCommand();
 
@@ -164,6 +166,7 @@ namespace TorveVo
             }
             catch (System.Data.SqlClient.SqlException e)
             {
+                myConnection2.Close();
                 LogWriter.Write(e.Message + "دیتابیس " + dbname + tbl);
                 return null;
             }
