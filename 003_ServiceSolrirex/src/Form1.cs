@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -55,7 +56,7 @@ namespace ServiceSolrirex
         /// </summary>
         private int ReadMinutes()
         {
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_PASSWORD");
+            SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT [Hoursforupdate] FROM [Company]";
@@ -70,6 +71,7 @@ namespace ServiceSolrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write(ex.Message + "خطای دیتابیس");
                 return 120;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data;
@@ -52,8 +53,8 @@ namespace ServiceSolrirex
         /// </summary>
         static System.String set_location()
         {
-            SqlConnection con = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false" +
-                ";User ID=SolrirexUser;Password=YOUR_PASSWORD");
+            SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString +
+                ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = con;
             cmd.CommandText = "SELECT [ServicePath] FROM [Company]";
@@ -68,6 +69,7 @@ namespace ServiceSolrirex
             }
             catch (SqlException exc)
             {
+                con.Close();
                 MessageBox.Show(exc.Message, "خطای دیتابیس");
                 return "";
             }
