@@ -79,6 +79,13 @@ namespace Tests
                 var grid = Desk.Find<DataGridView>(main, "USerDGV");
                 Assert.Equal(new[] { "ali" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[5].Value.ToString()));
             }
+            Db.Exec(Db.Check, "DROP TABLE [User]");
+            using (var main = new MainFrm())
+            {
+                main.Show();
+                Assert.Equal("شرکت آزمون", main.Text);
+            }
+            Assert.Contains("خطا در بارگزاری اطلاعات گرید ویو", System.IO.File.ReadAllText(System.IO.Path.Combine(Db.LogDir, "SELog.txt")));
         }
 
         static Action Fill(Form f, string username, string name)

@@ -65,6 +65,20 @@ namespace Tests
         }
 
         [Fact]
+        public void FirstStartOpensTheSettingsThenStartsTheService()
+        {
+            Db.Fresh();
+            Directory.SetCurrentDirectory(Desk.Install);
+            using (new Modal(f => f is SettingFrm ? () => f.Close() : (Action)null))
+            using (var main = new MainFrm())
+            {
+                main.Show();
+                Desk.Pump(() => Process.GetProcessesByName("ServiceSolrirex").Length > 0);
+            }
+            Assert.NotEmpty(Process.GetProcessesByName("ServiceSolrirex"));
+        }
+
+        [Fact]
         public void ServiceButtonStartsAndStopsTheService()
         {
             Db.Fresh(Db.Accounting());

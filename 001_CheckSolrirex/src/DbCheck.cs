@@ -49,8 +49,9 @@ namespace Check_Solrirex
                 SqlCommand qr = new SqlCommand(Query, conn);
                 qr.ExecuteNonQuery();
             }
-            catch
+            catch (System.Exception e)
             {
+                LogWriter.Write(e.Message + " ساخته نشد");
                 return false;
             }
             return true;

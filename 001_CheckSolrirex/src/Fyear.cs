@@ -13,7 +13,7 @@ namespace Check_Solrirex
         public static bool SolrirexFYearUpdate(string dir)
         {
             string FilePath = dir;
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=PASSWORD_PLACEHOLDER");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             DirectoryInfo directoryInfo = new DirectoryInfo(FilePath + "\\DATA");
             DirectoryInfo[] subdir = directoryInfo.GetDirectories();
 
@@ -34,6 +34,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write(ex.Message + "خطای دیتابیس در موقع خواندن اطلاعات سال مالی");
                 return false;
             }
@@ -81,6 +82,7 @@ namespace Check_Solrirex
                     }
                     catch (SqlException ex)
                     {
+                        conn.Close();
                         LogWriter.Write(ex.Message + "خطای ارتباط با دیتابیس در زمان به روز رسانی اطلاعات سال مالی");
                         return false;
                     }
@@ -92,7 +94,7 @@ namespace Check_Solrirex
 
         public static bool TruncateAndUpdate(string dir)
         {
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=PASSWORD_PLACEHOLDER");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             DirectoryInfo directoryInfo = new DirectoryInfo(dir + "\\DATA");
             DirectoryInfo[] subdir = directoryInfo.GetDirectories();
             SqlCommand cmd = new SqlCommand();
@@ -106,6 +108,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write("در پاک کردن اطلاعات سال مالی خطای ارتباط با دیتابیس" + ex.Message);
                 return false;
             }
@@ -125,6 +128,7 @@ namespace Check_Solrirex
                 }
                 catch (SqlException ex)
                 {
+                    conn.Close();
                     LogWriter.Write(ex.Message + "خطای ارتباط با دیتابیس در زمان به روز رسانی اطلاعات سال مالی");
                     return false;
                 }
@@ -135,7 +139,7 @@ namespace Check_Solrirex
         public static Int32 ReadSelect(Int32 id)
         {
             //1 in db if selected 0 if not
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=PASSWORD_PLACEHOLDER");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT * FROM [FYear] WHERE ID = @ID";
@@ -151,6 +155,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write(ex.Message + "خطای دیتابیس در موقع خواندن اطلاعات سال مالی همون سکلتد یا دیسلکتد");
                 return -1;
             }
@@ -177,7 +182,7 @@ namespace Check_Solrirex
             selected = (selected + 1) % 2;
 
 
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=PASSWORD_PLACEHOLDER");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "UPDATE [FYear] SET [Selected]=@Selected where ID = @ID";
@@ -191,6 +196,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write("خطای ارتباط با دیتابیس زمان به روز رسانی سال مالی" + ex.Message);
                 return false;
             }
@@ -200,7 +206,7 @@ namespace Check_Solrirex
 
         private static bool SolrirexFyearSelectRest()
         {
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=PASSWORD_PLACEHOLDER");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT * FROM [FYear] WHERE [Selected] = @Selected";
@@ -216,6 +222,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write(ex.Message + "خطای دیتابیس در موقع خواندن اطلاعات سال مالی");
                 return false;
             }
@@ -238,6 +245,7 @@ namespace Check_Solrirex
                     }
                     catch (SqlException ex)
                     {
+                        conn.Close();
                         LogWriter.Write("خطای ارتباط با دیتابیس زمان به روز رسانی سال مالی" + ex.Message);
                         return false;
                     }
@@ -250,7 +258,7 @@ namespace Check_Solrirex
 
         public static String SolrirexSelectedFyear()
         {
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=PASSWORD_PLACEHOLDER");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT * FROM [FYear] WHERE [Selected] = @Selected";
@@ -267,6 +275,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write(ex.Message + "خطای دیتابیس در موقع خواندن اطلاعات سال مالی");
                 return "ERROR";
             }

@@ -68,6 +68,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 MessageBox.Show(ex.Message, "خطای دیتابیس");
                 LogWriter.Write(ex.Message + "خطای دیتابیس");
                 this.Close();
@@ -114,18 +115,22 @@ namespace Check_Solrirex
             button_service.Enabled = false;
             load_data();
             // These indexes follow the column order of SELECT * on [User]. Column 0 holds the ID
-            // that edit and delete read, so it must stay first even while hidden.
-            USerDGV.Columns[0].HeaderText = "ای دی";
-            USerDGV.Columns[0].Visible = false;
-            USerDGV.Columns[1].HeaderText = "نام";
-            USerDGV.Columns[2].HeaderText = "فامیل";
-            USerDGV.Columns[3].HeaderText = "موبایل";
-            USerDGV.Columns[4].Visible = false;
-            USerDGV.Columns[5].HeaderText = "نام کاربری";
-            USerDGV.Columns[6].Visible = false;
-            USerDGV.Columns[7].Visible = false;
-            USerDGV.Columns[8].Visible = false;
-            USerDGV.Columns[9].Visible = false;
+            // that edit and delete read, so it must stay first even while hidden. A failed read
+            // (logged by load_data) leaves the grid without columns.
+            if (USerDGV.Columns.Count != 0)
+            {
+                USerDGV.Columns[0].HeaderText = "ای دی";
+                USerDGV.Columns[0].Visible = false;
+                USerDGV.Columns[1].HeaderText = "نام";
+                USerDGV.Columns[2].HeaderText = "فامیل";
+                USerDGV.Columns[3].HeaderText = "موبایل";
+                USerDGV.Columns[4].Visible = false;
+                USerDGV.Columns[5].HeaderText = "نام کاربری";
+                USerDGV.Columns[6].Visible = false;
+                USerDGV.Columns[7].Visible = false;
+                USerDGV.Columns[8].Visible = false;
+                USerDGV.Columns[9].Visible = false;
+            }
 
             formtextfil();
         }
@@ -220,6 +225,7 @@ namespace Check_Solrirex
                 }
                 catch (SqlException ex)
                 {
+                    conn.Close();
                     MessageBox.Show(ex.Message);
                     return;
                 }
@@ -283,6 +289,7 @@ namespace Check_Solrirex
                 button_service.Enabled = true;
                 button_service.Text = stoped;
                 Image img = global::Check_Solrirex.Properties.Resources.ResourceManager.GetObject("stopservice") as Image;
+                button_service.Image?.Dispose();
                 button_service.Image = img;
 
             }
@@ -291,6 +298,7 @@ namespace Check_Solrirex
                 button_service.Enabled = true;
                 button_service.Text = started;
                 Image img = global::Check_Solrirex.Properties.Resources.ResourceManager.GetObject("startservice") as Image;
+                button_service.Image?.Dispose();
                 button_service.Image = img;
             }
         }
@@ -315,6 +323,7 @@ namespace Check_Solrirex
                 }
                 catch (SqlException ex)
                 {
+                    connCompany.Close();
                     MessageBox.Show(ex.Message, "خطای دیتابیس");
                     LogWriter.Write(ex.Message + "خطای دیتابیس");
                     this.Close();
@@ -348,6 +357,7 @@ namespace Check_Solrirex
                 }
                 catch (SqlException)
                 {
+                    connCompany.Close();
                     MessageBox.Show("خطای ارتباط با دیتابیس");
                     LogWriter.Write("خطای ارتباط با دیتابیس");
                 }

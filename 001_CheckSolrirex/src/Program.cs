@@ -32,7 +32,7 @@ namespace Check_Solrirex
 
             // This connection has no Initial Catalog, so it can query and create databases before
             // CheckDB exists. Later table calls pass "CheckDB" explicitly.
-            SqlConnection checkAccessingDatabase = new SqlConnection("Data Source=.;Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            SqlConnection checkAccessingDatabase = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString);
             try
             {
                 checkAccessingDatabase.Open();
@@ -207,9 +207,10 @@ namespace Check_Solrirex
                 }
             }
 
+            checkAccessingDatabase.Close();
             // This connection targets CheckDB directly so the unqualified [Company] name resolves
             // in that database.
-            SqlConnection conn = new SqlConnection("Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_DB_PASSWORD");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT * FROM [Company]";
@@ -224,6 +225,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 MessageBox.Show("خطا در ارتباط با دیتابیس، لطفا با پشتیبانی تماس بگیرید");
                 LogWriter.Write(ex.Message + "خطای دیتابیس");
                 return;

@@ -54,7 +54,7 @@ namespace Check_Solrirex
 
         private void updateFyear()
         {
-            SqlConnection conn = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_PASSWORD");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT * FROM [Company]";
@@ -70,6 +70,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 MessageBox.Show(ex.Message, "خطای دیتابیس");
                 this.Close();
                 return;
@@ -117,7 +118,7 @@ namespace Check_Solrirex
             dataGridView_Fyear.Rows.Clear();
             dataGridView_Fyear.Refresh();
 
-            SqlConnection conn = new SqlConnection(@"Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_PASSWORD");
+            SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandText = "SELECT * FROM [FYear]";
@@ -133,6 +134,7 @@ namespace Check_Solrirex
             }
             catch (SqlException ex)
             {
+                conn.Close();
                 LogWriter.Write(ex.Message + "خطای دیتابیس در موقع خواندن اطلاعات سال مالی");
                 return;
             }

@@ -13,7 +13,7 @@ namespace Check_Solrirex
         /// Every database call in this form opens its own connection with these settings. Only the
         /// first row of [Company] is ever read or updated.
         /// </summary>
-        private const string checkConnection = "Data Source=.;Initial Catalog = CheckDB; Integrated Security=false;User ID=SolrirexUser;Password=YOUR_PASSWORD";
+        private static readonly string checkConnection = Setting.connStr;
 
         public SettingFrm()
         {
