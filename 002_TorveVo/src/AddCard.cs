@@ -11,13 +11,12 @@ namespace TorveVo
     class AddCard
     {
         /// <summary>
-        /// Always returns true whatever the upload did; the success flag from AddNewCard is
-        /// dropped, so callers cannot tell a failed send from a sent one.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
            var updated = AddNewCard(cmpID, dbyear);
-            return true;
+            return updated;
         }
 
         private static bool AddNewCard(string cmpID, string dbyear)
@@ -101,6 +100,7 @@ namespace TorveVo
             }
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + "دیتابیس حساب کارت");
                 return null;
             }
@@ -122,6 +122,7 @@ namespace TorveVo
 
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + "دیتابیس کارت");
                 return null;
             }

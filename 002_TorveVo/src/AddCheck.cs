@@ -205,6 +205,7 @@ namespace TorveVo
 
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + "دیتابیس " + dbname + tbl);
                 return null;
             }
@@ -214,12 +215,12 @@ namespace TorveVo
 
 
         /// <summary>
-        /// Always returns true; the upload result is discarded.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public bool ADD(string cmpID, string dbyear)
         {
             var updated = AddNewCheck(cmpID, dbyear);
-            return true;
+            return updated;
         }
 
     }

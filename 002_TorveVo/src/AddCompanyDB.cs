@@ -40,6 +40,7 @@ namespace TorveVo
 
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + " خطای دیتابیس در اطلاعات شرکت");
                 return "ERROR";
             }
@@ -75,6 +76,7 @@ namespace TorveVo
 
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + " خطای دیتابیس در اطلاعات شرکت");
                 return false;
             }
@@ -126,12 +128,12 @@ namespace TorveVo
         }
 
         /// <summary>
-        /// Always returns true; the result of AddNewCompany is not passed on.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmID)
         {
             var updated = AddNewCompany(cmID);
-            return true;
+            return updated;
         }
     }
 }

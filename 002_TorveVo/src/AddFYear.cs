@@ -31,6 +31,7 @@ namespace TorveVo
 
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + "خطای دیتابیس برای سال مالی");
                 return false;
             }
@@ -84,12 +85,12 @@ namespace TorveVo
         }
 
         /// <summary>
-        /// Always returns true whatever the upload result.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmID)
         {
             var updated = AddNewFYear(cmID);
-            return true;
+            return updated;
         }
     }
 

@@ -84,12 +84,12 @@ namespace TorveVo
 
 
         /// <summary>
-        /// Always returns true; callers cannot see a failed upload.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
            var updated = AddFirstTimeKol(cmpID, dbyear);
-            return true;
+            return updated;
         }
     }
 }

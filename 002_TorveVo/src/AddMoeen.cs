@@ -10,12 +10,12 @@ namespace TorveVo
     class AddMoeen
     {
         /// <summary>
-        /// Always returns true even when the upload fails.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
             var updated = AddNewMoeen(cmpID, dbyear);
-            return true;
+            return updated;
         }
         private static bool AddNewMoeen(string cmpID, string dbyear)
         {

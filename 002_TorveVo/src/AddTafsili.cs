@@ -10,12 +10,12 @@ namespace TorveVo
     class AddTafsili
     {
         /// <summary>
-        /// Always returns true whatever the upload did.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
             var updated = AddNewTafsili(cmpID, dbyear);
-            return true;
+            return updated;
         }
         private static bool AddNewTafsili(string cmpID, string dbyear)
         {

@@ -10,12 +10,12 @@ namespace TorveVo
     class AddTell
     {
         /// <summary>
-        /// Always returns true; the upload result is dropped.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmpID,string dbyear)
         {
             var updated = AddNewTel(cmpID,dbyear);
-            return true;
+            return updated;
         }
 
         private static bool AddNewTel(string cmpID,string dbyear)

@@ -27,6 +27,7 @@ namespace TorveVo
             }
             catch (SqlException err)
             {
+                SqlConnection.Close();
                 LogWriter.Write(err.Message + "خطای دیتابیس برای کاربران");
                 return false;
             }
@@ -80,12 +81,12 @@ namespace TorveVo
         }
 
         /// <summary>
-        /// Always returns true regardless of the upload outcome.
+        /// The upload's result: false when the read or the send failed.
         /// </summary>
         public static bool ADD(string cmID)
         {
             var updated = AddNewUser(cmID);
-            return true;
+            return updated;
         }
     }
 }

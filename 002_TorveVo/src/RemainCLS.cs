@@ -36,6 +36,7 @@ namespace TorveVo
             }
             catch (SqlException e)
             {
+                myConnection.Close();
                 // On failure the error is logged and 0 is returned, so callers cannot tell a
                 // failed query from a zero balance.
                 LogWriter.Write(e.Message + "مشکل در ریمین کل");
@@ -86,6 +87,7 @@ namespace TorveVo
             }
             catch (SqlException e)
             {
+                myConnection.Close();
                 LogWriter.Write(e.Message + "مشکل در ریمین معین");
                 return 0;
             }
@@ -131,6 +133,7 @@ namespace TorveVo
             }
             catch (SqlException e)
             {
+                sqlConn.Close();
                 LogWriter.Write(e.Message + "مشکل در ریمین تفضیلی");
                 return 0;
             }
