@@ -85,7 +85,7 @@ namespace Tests
                 main.Show();
                 Assert.Equal("شرکت آزمون", main.Text);
             }
-            Assert.Contains("خطا در بارگزاری اطلاعات گرید ویو", System.IO.File.ReadAllText(System.IO.Path.Combine(Db.LogDir, "SELog.txt")));
+            Assert.Contains("خطا در بارگزاری اطلاعات گرید ویو", ServiceSolrirexTests.Log());
         }
 
         static Action Fill(Form f, string username, string name)

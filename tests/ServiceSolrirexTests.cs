@@ -15,7 +15,7 @@ namespace Tests
 
         static readonly string LogFile = Path.Combine(Db.LogDir, "SELog.txt");
 
-        static string Log() => File.ReadAllText(LogFile);
+        internal static string Log() => File.ReadAllText(LogFile);
 
         static int Runs() => File.Exists(LogFile) ? Log().Split('\n').Count(l => l.StartsWith("اجرای بروزرسانی اطلاعات")) : 0;
 

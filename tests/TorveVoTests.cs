@@ -90,7 +90,7 @@ namespace Tests
             int before = Directory.Exists(year) ? Directory.GetFiles(year, "check.*").Length : 0;
             Desk.RunMain(Assembly.Load("TorveVo"));
             Assert.Equal(before + 1, Directory.GetFiles(year, "check.*").Length);
-            Assert.Contains("db_1398tbl_Kol", File.ReadAllText(Path.Combine(Db.LogDir, "SELog.txt")));
+            Assert.Contains("db_1398tbl_Kol", ServiceSolrirexTests.Log());
         }
 
         [Fact]
