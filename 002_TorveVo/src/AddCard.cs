@@ -15,17 +15,15 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
-           var updated = AddNewCard(cmpID, dbyear);
-            return updated;
+            return AddNewCard(cmpID, dbyear);
         }
 
         private static bool AddNewCard(string cmpID, string dbyear)
         {
             
             string dbname = "db_" + dbyear;
-            DataTable dt = new DataTable();
             // If either query fails ReadNewTableData returns null, reported as a failure.
-            dt = ReadNewTableData(dbname, "tbl_Document");
+            DataTable dt = ReadNewTableData(dbname, "tbl_Document");
             if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             // An empty table counts as success and nothing is posted.
@@ -60,7 +58,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd());
 
                     }
                 }
@@ -84,9 +82,9 @@ namespace TorveVo
 
         private static DataTable ReadNewTableData(string dbname, string tbl)
         {
-            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = " + dbname);
+            SqlConnection sqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = " + dbname);
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = SqlConnection;
+            cmd.Connection = sqlConnection;
 
             // Deletes rows with any null account code from the local table before reading, so the
             // read changes the source database, not just the upload.
@@ -94,13 +92,13 @@ namespace TorveVo
 
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 cmd.ExecuteNonQuery();
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + "دیتابیس حساب کارت");
                 return null;
             }
@@ -115,14 +113,14 @@ namespace TorveVo
             sda.SelectCommand = cmd;
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 sda.Fill(dt);
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
 
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + "دیتابیس کارت");
                 return null;
             }

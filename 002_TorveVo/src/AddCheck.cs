@@ -29,8 +29,7 @@ namespace TorveVo
         private bool AddNewCheck(string cmpID,string dbyear)
         {
             string dbname = "db_" + dbyear;
-            DataTable dt = new DataTable();
-            dt = ReadNewTableData(dbname, "tbl_Check");
+            DataTable dt = ReadNewTableData(dbname, "tbl_Check");
             if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             if (dt.Rows.Count != 0)
@@ -96,7 +95,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd());
                         
                     }
                 }
@@ -180,9 +179,9 @@ namespace TorveVo
 
         private DataTable ReadNewTableData(string dbname, string tbl)
         {
-            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = " + dbname);
+            SqlConnection sqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = " + dbname);
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = SqlConnection;
+            cmd.Connection = sqlConnection;
             // Ignores the tbl argument and always reads tbl_Check; tbl only appears in the error
             // log text.
             cmd.CommandText = "SELECT * FROM [tbl_Check] WHERE IsActive = @is OR Vos_Pas = @vp";
@@ -198,14 +197,14 @@ namespace TorveVo
             sda.SelectCommand = cmd;
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 sda.Fill(dt);
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
 
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + "دیتابیس " + dbname + tbl);
                 return null;
             }
@@ -219,8 +218,7 @@ namespace TorveVo
         /// </summary>
         public bool ADD(string cmpID, string dbyear)
         {
-            var updated = AddNewCheck(cmpID, dbyear);
-            return updated;
+            return AddNewCheck(cmpID, dbyear);
         }
 
     }

@@ -24,23 +24,23 @@ namespace TorveVo
         /// </summary>
         public static string GetCID()
         {
-            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
+            SqlConnection sqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = SqlConnection;
+            cmd.Connection = sqlConnection;
             cmd.CommandText = "SELECT * FROM [Company]";
             DataTable dt = new DataTable();
             SqlDataAdapter sda = new SqlDataAdapter();
             sda.SelectCommand = cmd;
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 sda.Fill(dt);
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
 
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + " خطای دیتابیس در اطلاعات شرکت");
                 return "ERROR";
             }
@@ -58,9 +58,9 @@ namespace TorveVo
 
         private static bool AddNewCompany(string cmpID)
         {
-            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
+            SqlConnection sqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = SqlConnection;
+            cmd.Connection = sqlConnection;
             // Parameterised, so cmpID cannot change the query text.
             cmd.CommandText = "SELECT * FROM [Company] WHERE Code = @c";
             cmd.Parameters.AddWithValue("@c", cmpID);
@@ -69,14 +69,14 @@ namespace TorveVo
             sda.SelectCommand = cmd;
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 sda.Fill(dt);
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
 
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + " خطای دیتابیس در اطلاعات شرکت");
                 return false;
             }
@@ -110,7 +110,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd().ToString());
+                        cresult = JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd());
                     
                     }
                 }
@@ -132,8 +132,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmID)
         {
-            var updated = AddNewCompany(cmID);
-            return updated;
+            return AddNewCompany(cmID);
         }
     }
 }

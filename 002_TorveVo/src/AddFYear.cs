@@ -11,9 +11,9 @@ namespace TorveVo
     {
         private static bool AddNewFYear(string cmpID)
         {
-            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
+            SqlConnection sqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = SqlConnection;
+            cmd.Connection = sqlConnection;
             // Only years flagged Selected = 1 are uploaded; other fiscal years are skipped.
             cmd.CommandText = "SELECT [Name] FROM [FYear] WHERE Selected = @selected";
             // The name is given without the @ prefix; SqlClient still binds it to @selected.
@@ -24,14 +24,14 @@ namespace TorveVo
             sda.SelectCommand = cmd;
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 sda.Fill(dt);
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
 
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + "خطای دیتابیس برای سال مالی");
                 return false;
             }
@@ -68,7 +68,7 @@ namespace TorveVo
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                 {
-                    cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd().ToString());
+                    cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd());
 
                 }
             }
@@ -89,8 +89,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmID)
         {
-            var updated = AddNewFYear(cmID);
-            return updated;
+            return AddNewFYear(cmID);
         }
     }
 

@@ -10,12 +10,11 @@ namespace TorveVo
     class AddKol
     {
         
-        private static bool AddFirstTimeKol(string cmpID,string dbyear)
+        private static bool AddNewKol(string cmpID,string dbyear)
         {
             string dbname = "db_" + dbyear;
-            DataTable dt = new DataTable();
             // A failed read returns null, which is logged there and reported as a failure.
-            dt = Table.ReadNewTableData(dbname,"tbl_Kol");
+            DataTable dt = Table.ReadNewTableData(dbname,"tbl_Kol");
             if (dt == null) return false;
             CompressResponse cresult = new CompressResponse();
             if (dt.Rows.Count != 0)
@@ -53,7 +52,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd());
 
                     }
                 }
@@ -88,8 +87,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
-           var updated = AddFirstTimeKol(cmpID, dbyear);
-            return updated;
+            return AddNewKol(cmpID, dbyear);
         }
     }
 }

@@ -14,8 +14,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
-            var updated = AddNewMoeen(cmpID, dbyear);
-            return updated;
+            return AddNewMoeen(cmpID, dbyear);
         }
         private static bool AddNewMoeen(string cmpID, string dbyear)
         {
@@ -56,7 +55,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd());
 
                     }
                 }

@@ -14,8 +14,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmpID, string dbyear)
         {
-            var updated = AddNewTafsili(cmpID, dbyear);
-            return updated;
+            return AddNewTafsili(cmpID, dbyear);
         }
         private static bool AddNewTafsili(string cmpID, string dbyear)
         {
@@ -59,7 +58,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd());
 
                     }
                 }

@@ -14,8 +14,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmpID,string dbyear)
         {
-            var updated = AddNewTel(cmpID,dbyear);
-            return updated;
+            return AddNewTel(cmpID,dbyear);
         }
 
         private static bool AddNewTel(string cmpID,string dbyear)
@@ -53,7 +52,7 @@ namespace TorveVo
                     HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                     {
-                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd().ToString());
+                        cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CompressResponse>(streamReader.ReadToEnd());
 
                     }
                 }

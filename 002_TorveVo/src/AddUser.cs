@@ -11,9 +11,9 @@ namespace TorveVo
     {
         private static bool AddNewUser(string cmpID)
         {
-            SqlConnection SqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
+            SqlConnection sqlConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["SyncUser"].ConnectionString + ";Initial Catalog = CheckDB");
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = SqlConnection;
+            cmd.Connection = sqlConnection;
             // All users are sent, with no filtering by company; each is tagged with cmpID.
             cmd.CommandText = "SELECT * FROM [User]";
             DataTable dt = new DataTable();
@@ -21,13 +21,13 @@ namespace TorveVo
             sda.SelectCommand = cmd;
             try
             {
-                SqlConnection.Open();
+                sqlConnection.Open();
                 sda.Fill(dt);
-                SqlConnection.Close();
+                sqlConnection.Close();
             }
             catch (SqlException err)
             {
-                SqlConnection.Close();
+                sqlConnection.Close();
                 LogWriter.Write(err.Message + "خطای دیتابیس برای کاربران");
                 return false;
             }
@@ -64,7 +64,7 @@ namespace TorveVo
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                 {
-                    cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd().ToString());
+                    cresult = Newtonsoft.Json.JsonConvert.DeserializeObject<CMYResultCLS>(streamReader.ReadToEnd());
 
                 }
             }
@@ -85,8 +85,7 @@ namespace TorveVo
         /// </summary>
         public static bool ADD(string cmID)
         {
-            var updated = AddNewUser(cmID);
-            return updated;
+            return AddNewUser(cmID);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace TorveVo
                 // The database name goes inside brackets with ] doubled, so it is read as one
                 // identifier; the table name goes in as a parameter.
                 var sqlexec = new System.Data.SqlClient.SqlCommand("use [" + (database ?? "").Replace("]", "]]") + "] SELECT count(*) as Exist from INFORMATION_SCHEMA.TABLES where table_name = @name", conn);
-                sqlexec.Parameters.AddWithValue("@name", (object)name ?? "");
+                sqlexec.Parameters.AddWithValue("@name", name ?? "");
                 if ((int)sqlexec.ExecuteScalar() == 1)
                 {
                     conn.Close();
