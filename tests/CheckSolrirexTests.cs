@@ -155,8 +155,8 @@ namespace Tests
                 settings.Show();
                 var hours = Desk.Find<TextBox>(settings, "textBox_hours");
                 Assert.Equal("120", hours.Text);
-                Desk.Click(settings, "pictureBox1");
-                Desk.Click(settings, "pictureBox1");
+                Desk.Click(settings, "pictureBox_Minus");
+                Desk.Click(settings, "pictureBox_Minus");
                 Assert.Equal("60", hours.Text);
                 Desk.Click(settings, "pictureBox_Plus");
                 Desk.Click(settings, "pictureBox_Plus");

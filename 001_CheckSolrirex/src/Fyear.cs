@@ -12,9 +12,8 @@ namespace Check_Solrirex
         /// </summary>
         public static bool SolrirexFYearUpdate(string dir)
         {
-            string FilePath = dir;
             SqlConnection conn = new SqlConnection(Setting.connStr);
-            DirectoryInfo directoryInfo = new DirectoryInfo(FilePath + "\\DATA");
+            DirectoryInfo directoryInfo = new DirectoryInfo(dir + "\\DATA");
             DirectoryInfo[] subdir = directoryInfo.GetDirectories();
 
 
@@ -58,16 +57,16 @@ namespace Check_Solrirex
             }
             foreach (DirectoryInfo item in subdir)
             {
-                Boolean flag = true;
+                Boolean isNew = true;
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     if (item.Name == dt.Rows[i]["Name"].ToString())
                     {
-                        flag = false;
+                        isNew = false;
                         break;
                     }
                 }
-                if (flag == true)
+                if (isNew == true)
                 {
                     cmd = new SqlCommand();
                     cmd.Connection = conn;
@@ -204,7 +203,7 @@ namespace Check_Solrirex
 
         }
 
-        private static bool SolrirexFyearSelectRest()
+        private static bool SolrirexFyearSelectReset()
         {
             SqlConnection conn = new SqlConnection(Setting.connStr);
             SqlCommand cmd = new SqlCommand();

@@ -102,9 +102,8 @@ namespace Check_Solrirex
             }
             // Only top-level controls get this font; controls nested inside containers keep their
             // own.
-            foreach (var ctrl in this.Controls)
+            foreach (Control control in this.Controls)
             {
-                Control control = ctrl as Control;
                 control.Font = new Font("Benyamin", 14, FontStyle.Regular);
             }
             button_emergenysend.Font = new Font("Benyamin", 11, FontStyle.Regular);
@@ -373,7 +372,7 @@ namespace Check_Solrirex
                     // Built from the current working directory, which can differ from the
                     // executable's folder. With a working directory of C:\App the saved location
                     // is C:\App\Service\ with a trailing backslash.
-                    string startpath = @System.IO.Directory.GetCurrentDirectory() + "\\Service\\";
+                    string startpath = System.IO.Directory.GetCurrentDirectory() + "\\Service\\";
                     Process.Start(startpath + "ServiceSolrirex.exe");
                     // Label and image switch before the location is saved, so a database failure
                     // there does not revert them. If Process.Start throws, nothing is saved.
@@ -427,7 +426,7 @@ namespace Check_Solrirex
             button_emergenysend.Enabled = false;
             try
             {
-                string exefile = @System.IO.Directory.GetCurrentDirectory() + "\\Service\\" + "TorveVo.exe";
+                string exefile = System.IO.Directory.GetCurrentDirectory() + "\\Service\\" + "TorveVo.exe";
                 Process.Start(exefile);
             }
             catch (Exception ex)

@@ -45,10 +45,10 @@ namespace Check_Solrirex
             }
             // db_id returns NULL, which reaches here as DBNull.Value, when no database named
             // CheckDB exists on the server.
-            var queryDatabasesRemaned = new SqlCommand("SELECT db_id('CheckDB')", checkAccessingDatabase);
+            var queryDatabaseId = new SqlCommand("SELECT db_id('CheckDB')", checkAccessingDatabase);
             try
             {
-                queryDatabasesRemaned.ExecuteScalar();
+                queryDatabaseId.ExecuteScalar();
             }
             catch (Exception)
             {
@@ -57,7 +57,7 @@ namespace Check_Solrirex
             }
             // A null result means the database has to be built from nothing: files, tables and the
             // seed login row.
-            if (queryDatabasesRemaned.ExecuteScalar() == DBNull.Value)
+            if (queryDatabaseId.ExecuteScalar() == DBNull.Value)
             {
                 try
                 {

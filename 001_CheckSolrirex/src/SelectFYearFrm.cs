@@ -80,16 +80,16 @@ namespace Check_Solrirex
 
             // Only the first company row is used. A DBNull Directory becomes an empty string and
             // counts as missing.
-            string fstr = dt.Rows[0]["Directory"].ToString();
+            string directory = dt.Rows[0]["Directory"].ToString();
 
-            if (fstr == "")
+            if (directory == "")
             {
                 MessageBox.Show("عدم اتصال به پارسیان");
                 this.Close();
                 return;
             }
 
-            if (!Fyear.SolrirexFYearUpdate(fstr))
+            if (!Fyear.SolrirexFYearUpdate(directory))
             {
                 MessageBox.Show("خطا در خواندن اطلاعات از دیتابیس");
                 this.Close();

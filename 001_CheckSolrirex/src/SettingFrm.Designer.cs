@@ -32,7 +32,7 @@ namespace Check_Solrirex
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.pictureBox_Plus = new System.Windows.Forms.PictureBox();
             this.label_Situation = new System.Windows.Forms.Label();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.pictureBox_Minus = new System.Windows.Forms.PictureBox();
             this.button_save = new System.Windows.Forms.Button();
             this.textBox_hours = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
@@ -43,7 +43,7 @@ namespace Check_Solrirex
             this.button_FyearSelection = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Plus)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Minus)).BeginInit();
             this.SuspendLayout();
             // 
             // groupBox1
@@ -51,7 +51,7 @@ namespace Check_Solrirex
             this.groupBox1.BackColor = System.Drawing.Color.LightSteelBlue;
             this.groupBox1.Controls.Add(this.pictureBox_Plus);
             this.groupBox1.Controls.Add(this.label_Situation);
-            this.groupBox1.Controls.Add(this.pictureBox1);
+            this.groupBox1.Controls.Add(this.pictureBox_Minus);
             this.groupBox1.Controls.Add(this.button_save);
             this.groupBox1.Controls.Add(this.textBox_hours);
             this.groupBox1.Controls.Add(this.label1);
@@ -90,18 +90,18 @@ namespace Check_Solrirex
             this.label_Situation.TabIndex = 1;
             this.label_Situation.Text = "عدم اتصال به نرم افزار پارسیان";
             // 
-            // pictureBox1
+            // pictureBox_Minus
             // 
-            this.pictureBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.pictureBox1.Image = global::Check_Solrirex.Properties.Resources._07_minus_256;
-            this.pictureBox1.Location = new System.Drawing.Point(116, 56);
-            this.pictureBox1.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(81, 79);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.pictureBox1.TabIndex = 6;
-            this.pictureBox1.TabStop = false;
-            this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.pictureBox_Minus.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.pictureBox_Minus.Image = global::Check_Solrirex.Properties.Resources._07_minus_256;
+            this.pictureBox_Minus.Location = new System.Drawing.Point(116, 56);
+            this.pictureBox_Minus.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.pictureBox_Minus.Name = "pictureBox_Minus";
+            this.pictureBox_Minus.Size = new System.Drawing.Size(81, 79);
+            this.pictureBox_Minus.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pictureBox_Minus.TabIndex = 6;
+            this.pictureBox_Minus.TabStop = false;
+            this.pictureBox_Minus.Click += new System.EventHandler(this.pictureBox1_Click);
             // 
             // button_save
             // 
@@ -160,7 +160,7 @@ namespace Check_Solrirex
             this.button_passChange.Text = "تغییر رمز";
             this.button_passChange.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.button_passChange.UseVisualStyleBackColor = true;
-            this.button_passChange.Click += new System.EventHandler(this.button1_Click);
+            this.button_passChange.Click += new System.EventHandler(this.button_passChange_Click);
             // 
             // button_ok
             // 
@@ -212,7 +212,7 @@ namespace Check_Solrirex
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Plus)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Minus)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -227,7 +227,7 @@ namespace Check_Solrirex
         private System.Windows.Forms.Button button_passChange;
         private System.Windows.Forms.Button button_ok;
         private System.Windows.Forms.PictureBox pictureBox_Plus;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox pictureBox_Minus;
         private System.Windows.Forms.Button button_save;
         private System.Windows.Forms.TextBox textBox_hours;
         private System.Windows.Forms.Button button_FyearSelection;

@@ -110,7 +110,7 @@ namespace Check_Solrirex
         /// </summary>
         private void Check_defult_path()
         {
-            string path_86 = "C:\\Program Files\\Solrirex";
+            string path_64 = "C:\\Program Files\\Solrirex";
             string path_32 = "C:\\Program Files (x86)\\Solrirex";
 
             string tempPath = string.Empty;
@@ -118,9 +118,9 @@ namespace Check_Solrirex
             {
                 tempPath = path_32;
             }
-            else if (path_86.Contains("Solrirex") && Directory.Exists(path_86 + "\\DATA"))
+            else if (path_64.Contains("Solrirex") && Directory.Exists(path_64 + "\\DATA"))
             {
-                tempPath = path_86;
+                tempPath = path_64;
             }
             else
             {
@@ -406,9 +406,9 @@ namespace Check_Solrirex
             }
         }
         /// <summary>
-        /// Wired to button_passChange. The dialog is modal.
+        /// The dialog is modal.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void button_passChange_Click(object sender, EventArgs e)
         {
             Changepass_Frm frm = new Changepass_Frm();
             frm.ShowDialog();
