@@ -53,7 +53,7 @@ namespace Tests
             Db.Fresh();
             Db.Exec(Db.Check, "UPDATE [Company] SET Hoursforupdate = 180");
             // In this process the service's own folder is mono's, which holds no TorveVo.exe.
-            using (var service = new ServiceSolrirex.Form1())
+            using (var service = new ServiceSolrirex.ServiceFrm())
                 Assert.Equal(180 * 60000, Desk.Field<Timer>(service, "timer_update").Interval);
             Assert.Contains("خطا در اجرای بروزرسانی اطلاعات", Log());
         }

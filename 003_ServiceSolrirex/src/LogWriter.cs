@@ -15,7 +15,7 @@ namespace ServiceSolrirex
     {
         public static void CreateLogFile()
         {
-            String path = set_location();
+            String path = get_location();
             path += @"\SELog.txt";
             try
             {
@@ -32,7 +32,7 @@ namespace ServiceSolrirex
             {
                 // Exceptions are swallowed, so a failed write loses the message without any
                 // notice.
-                String path = set_location() + @"\SELog.txt";
+                String path = get_location() + @"\SELog.txt";
                 if (!File.Exists(path))
                 {
                     CreateLogFile();
@@ -51,7 +51,7 @@ namespace ServiceSolrirex
         /// Returns the ServicePath of the first Company row. A database error or an empty table
         /// shows a message and returns an empty string. An empty path ends the process.
         /// </summary>
-        static System.String set_location()
+        static System.String get_location()
         {
             SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["SolrirexUser"].ConnectionString +
                 ";Initial Catalog = CheckDB");

@@ -26,7 +26,7 @@ namespace ServiceSolrirex
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new ServiceFrm());
         }
     }
 }

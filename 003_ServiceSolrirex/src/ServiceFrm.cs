@@ -13,11 +13,11 @@ namespace ServiceSolrirex
     /// at start, then again every Hoursforupdate minutes of the first Company row, read again
     /// before each wait since the settings can change it.
     /// </summary>
-    public class Form1 : Form
+    public class ServiceFrm : Form
     {
         private Timer timer_update;
 
-        public Form1()
+        public ServiceFrm()
         {
             this.ShowInTaskbar = false;
             // Shown but fully transparent: Mono ticks no timer of a main form that never shows.
