@@ -26,17 +26,17 @@ bundle() {  # bundle <bin folder> <assembly name> <output file> [--nodeps]
 # The install folder as on Windows: Check_Solrirex with its table scripts, Service/ for the other two.
 install_layout() {
   rm -rf "$ROOT/install"; mkdir -p "$ROOT/install/Service"
-  local app=001_CheckSolrirex/bin/Release/net48
+  local app=Check_Solrirex/bin/Release/net48
   bundle $app Check_Solrirex "$ROOT/install/Check_Solrirex" --nodeps
   # Machine setup for Mono, not code: its finalizer of a closed dialog can throw in GDI+ and would
   # end the app; with this policy an exception on the finalizer thread does not.
   sed -i 's|<runtime>|<runtime>\n    <legacyUnhandledExceptionPolicy enabled="1" />|' "$ROOT/install/Check_Solrirex.exe.config"
   cp $app/Create_*.txt "$ROOT/install/"
-  bundle 002_TorveVo/bin/Release/net48 TorveVo "$ROOT/install/Service/TorveVo.exe"
-  bundle 003_ServiceSolrirex/bin/Release/net48 ServiceSolrirex "$ROOT/install/Service/ServiceSolrirex.exe"
+  bundle TorveVo/bin/Release/net48 TorveVo "$ROOT/install/Service/TorveVo.exe"
+  bundle ServiceSolrirex/bin/Release/net48 ServiceSolrirex "$ROOT/install/Service/ServiceSolrirex.exe"
   # Mono's bundles look for their <name>.exe.config (the SQL Server logins) in the working folder, which is
   # install/ wherever the app, the service or run.sh starts them; on Windows they stand beside the programs.
-  cp 002_TorveVo/bin/Release/net48/TorveVo.exe.config 003_ServiceSolrirex/bin/Release/net48/ServiceSolrirex.exe.config "$ROOT/install/"
+  cp TorveVo/bin/Release/net48/TorveVo.exe.config ServiceSolrirex/bin/Release/net48/ServiceSolrirex.exe.config "$ROOT/install/"
   # Machine setup, not code: Windows always has the HKCU Run key that the service registers under;
   # Mono's registry has it once its folder exists.
   mkdir -p ~/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run
