@@ -75,6 +75,13 @@ namespace Tests
             return last == null ? null : Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(last));
         }
 
+        /// <summary>How many batches the web stand-in stored for this company, year and endpoint.</summary>
+        public static int Batches(string company, string year, string endpoint)
+        {
+            string dir = Path.Combine(Web, company, year);
+            return Directory.Exists(dir) ? Directory.GetFiles(dir, endpoint + ".*.json").Length : 0;
+        }
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();

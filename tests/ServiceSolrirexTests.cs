@@ -11,8 +11,6 @@ namespace Tests
 {
     public class ServiceSolrirexTests : IDisposable
     {
-        static int Uploads() => Directory.Exists(Path.Combine(Desk.Web, "CMP-1", "all")) ? Directory.GetFiles(Path.Combine(Desk.Web, "CMP-1", "all"), "addCompanies.*").Length : 0;
-
         static readonly string LogFile = Path.Combine(Db.LogDir, "SELog.txt");
 
         internal static string Log() => File.ReadAllText(LogFile);
@@ -36,14 +34,14 @@ namespace Tests
         {
             TorveVoTests.Accounts();
             Db.Exec(Db.Check, "UPDATE [Company] SET Hoursforupdate = 1");
-            int before = Uploads(), runs = Runs();
+            int before = Desk.Batches("CMP-1", "all", "addCompanies"), runs = Runs();
             Directory.SetCurrentDirectory(Desk.Install);
             Process.Start(Desk.Install + "\\Service\\ServiceSolrirex.exe");
-            Desk.Pump(() => Uploads() > before && RunValue() != null, 60000);
-            Assert.Equal(before + 1, Uploads());
+            Desk.Pump(() => Desk.Batches("CMP-1", "all", "addCompanies") > before && RunValue() != null, 60000);
+            Assert.Equal(before + 1, Desk.Batches("CMP-1", "all", "addCompanies"));
             Assert.EndsWith("ServiceSolrirex.exe", RunValue());
-            Desk.Pump(() => Uploads() > before + 1, 120000);
-            Assert.Equal(before + 2, Uploads());
+            Desk.Pump(() => Desk.Batches("CMP-1", "all", "addCompanies") > before + 1, 120000);
+            Assert.Equal(before + 2, Desk.Batches("CMP-1", "all", "addCompanies"));
             Assert.Equal(runs + 2, Runs());
         }
 

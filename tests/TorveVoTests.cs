@@ -86,10 +86,9 @@ namespace Tests
             Db.Exec(Db.Check, "DELETE FROM [FYear]");
             Db.Exec(Db.Check, "INSERT INTO [FYear](Name, Selected) values ('1398', 1)");
             Db.Exec(Db.Check, "INSERT INTO [FYear](Name, Selected) values ('1400', 1)");
-            string year = Path.Combine(Desk.Web, "CMP-1", "1400");
-            int before = Directory.Exists(year) ? Directory.GetFiles(year, "check.*").Length : 0;
+            int before = Desk.Batches("CMP-1", "1400", "check");
             Desk.RunMain(Assembly.Load("TorveVo"));
-            Assert.Equal(before + 1, Directory.GetFiles(year, "check.*").Length);
+            Assert.Equal(before + 1, Desk.Batches("CMP-1", "1400", "check"));
             Assert.Contains("db_1398tbl_Kol", ServiceSolrirexTests.Log());
         }
 
@@ -97,17 +96,15 @@ namespace Tests
         public void UpdateButtonStartsTheInstalledUploader()
         {
             Accounts();
-            string companies = Path.Combine(Desk.Web, "CMP-1", "all");
-            int before = Directory.Exists(companies) ? Directory.GetFiles(companies, "addCompanies.*").Length : 0;
+            int before = Desk.Batches("CMP-1", "all", "addCompanies");
             Directory.SetCurrentDirectory(Desk.Install);
             using (var main = new MainFrm())
             {
                 main.Show();
                 Desk.Click(main, "button_emergenysend");
-                Desk.Pump(() => Desk.Received("CMP-1", "1400", "check") != null && Directory.GetFiles(companies, "addCompanies.*").Length > before
-                    && Directory.GetFiles(Path.Combine(Desk.Web, "CMP-1", "1400"), "check.*").Length > 0, 60000);
+                Desk.Pump(() => Desk.Batches("CMP-1", "1400", "check") > 0 && Desk.Batches("CMP-1", "all", "addCompanies") > before, 60000);
             }
-            Assert.Equal(before + 1, Directory.GetFiles(companies, "addCompanies.*").Length);
+            Assert.Equal(before + 1, Desk.Batches("CMP-1", "all", "addCompanies"));
         }
 
         static Action Activate(Form f, params (string, string)[] fields)
